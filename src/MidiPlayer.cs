@@ -76,6 +76,14 @@ namespace selleren
 
 							if (n.NeedForStop())
 							{
+								ChannelMessageBuilder builder = new ChannelMessageBuilder();
+								builder.Command = ChannelCommand.NoteOff;
+								builder.MidiChannel = 2;
+								builder.Data1 = n.GetNum();
+								builder.Data2 = 0;
+								builder.Build();
+								od.Send(builder.Result);
+								removedNotes.Add(n);
 							}
 						}
 						
