@@ -59,6 +59,7 @@ namespace selleren
 				chords.Items.Add(name);
 		}
 
+		// On .NET Framework, Items.Clear() raises SelectedIndexChanged with nothing selected.
 		private void ChordChosen(Object sender, EventArgs e) {
 			if (chords.SelectedIndex < 0)
 				return;

@@ -98,7 +98,6 @@ namespace selleren
 				Assert.Equal(!update, new Properties().GetUpdate());
 				form.update.Checked = update;
 				Assert.Equal(update, new Properties().GetUpdate());
-
 			} finally {
 				form.Close();
 			}
