@@ -15,6 +15,7 @@ namespace selleren
 			String t="";
             String[] namesList = new String[0];
             String[] temp = new String[0];
+			try {
 			while(s.Peek() >= 0) {
 				t = s.ReadLine();
 				t = t.Trim();
@@ -42,7 +43,9 @@ namespace selleren
 				}
                 chord.AddVariant(tta);
 			}
+			} finally {
 			s.Close();
+			}
 		}
 
 		public Array GetNotes() {

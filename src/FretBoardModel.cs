@@ -153,10 +153,12 @@ namespace selleren
 		    	
 		    	g.FillEllipse(blk, xf-6, y0-6, 12, 12);
 		    	g.FillEllipse(blk, xf-6, yf-6, 12, 12);
+		    	bpen.Dispose();
 		    }
 		    
 			
 			blk.Dispose();
+			silver.Dispose();
 			blkpen.Dispose();
 			grypen.Dispose();
 
