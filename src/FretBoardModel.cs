@@ -51,11 +51,11 @@ namespace selleren
 		// ╬яЁхфхышЄ№ эюь. яюэшай-усЁрЄшЄ№, ю°шср х°╕ эх ётхІхэр
 		public int GetBarreNum() {
 			// IsBarre guarantees a fretted string here, so 100 is never returned from Paint.
-			int minFred = 100;
+			int minFret = 100;
 			for (int i = 0; i < 6 ; i++) {
-				if (strings[i] > 0 && strings[i] < minFred) minFred = strings[i];
+				if (strings[i] > 0 && strings[i] < minFret) minFret = strings[i];
 			}
-			return minFred;
+			return minFret;
 		}
 		
 		
@@ -76,22 +76,22 @@ namespace selleren
 						  
 			float x = 0; float y = 0; float x11 = 0; float y11 = 0;
   
-			int fred = 0;
+			int fret = 0;
 			
-			for(; fred<15; fred++)
+			for(; fret<15; fret++)
 			{
-				x = x11 = x0 + GetFretX(fred)*dy; y = y0; y11 = y0+5*dx;
+				x = x11 = x0 + GetFretX(fret)*dy; y = y0; y11 = y0+5*dx;
 				g.DrawLine(blkpen,x,y,x11,y11);
 				
 				// savex still holds the previous fret line, so the dot is centred in the space
 				// just before this fret.
-				if (fred==3 || fred==5 || fred==7 || fred==9 ) {
+				if (fret==3 || fret==5 || fret==7 || fret==9 ) {
 					{ g.FillEllipse(silver, savex + (x - savex) / 2 - 5,
 					                y + (y11 - y) / 2 - 5,
 					                10, 10);
 					}
 				}
-				if (fred==12 ) {
+				if (fret==12 ) {
 					{ g.FillEllipse(silver, savex + (x - savex) / 2 - 5,
 					                y + 0.2f * (y11 - y) - 5,
 					                10, 10);
@@ -141,11 +141,11 @@ namespace selleren
 				  		g.FillEllipse(blk,  xf-6, yf-6, 12, 12);
 
 			}
-			int barfred = 0;
+			int barreFret = 0;
 			
 		    if ( IsBarre() ) {
-		    	barfred = GetBarreNum();
-		    	x = x0 + GetFretX(barfred)*dy;
+		    	barreFret = GetBarreNum();
+		    	x = x0 + GetFretX(barreFret)*dy;
 		    	Pen bpen = new Pen(Color.Black,12);
 		    	float xf = x-dx;
 		    	float yf = y0+5*dx;
