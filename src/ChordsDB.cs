@@ -14,7 +14,7 @@ namespace selleren
 			System.IO.StreamReader s = System.IO.File.OpenText("chords");
 			String t="";
             String[] namesList = new String[0];
-            String[] temp = new String[0];
+            String[] fields = new String[0];
 			try {
 			while(s.Peek() >= 0) {
 				t = s.ReadLine();
@@ -31,17 +31,17 @@ namespace selleren
 					    chords.Add(namesList[i], chord);
 					continue;
 				}
-				temp = t.Split(",".ToCharArray());
-				int[] tta = new int[6];
+				fields = t.Split(",".ToCharArray());
+				int[] frets = new int[6];
 				// Each fret line needs at least six comma-separated fields, or this throws. Extra
 				// fields are ignored, and "x" becomes -1.
 				for(int i=0; i<6; i++) {	
-					if ((temp[i] == "x") || (temp[i] == "X"))
-						tta[i] = -1;
+					if ((fields[i] == "x") || (fields[i] == "X"))
+						frets[i] = -1;
 					else
-						tta[i] = Convert.ToInt32(temp[i].ToString());
+						frets[i] = Convert.ToInt32(fields[i]);
 				}
-                chord.AddVariant(tta);
+                chord.AddVariant(frets);
 			}
 			} finally {
 			s.Close();
